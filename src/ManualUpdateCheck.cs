@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using VelroRix.Model;
-using AlbeLix.Xml;
 using System.Net;
 using ZenviRio;
 using System.IO;
