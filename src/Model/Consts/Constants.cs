@@ -8,7 +8,7 @@ namespace VelroRix.Model.Consts
     /// </summary>
     public class Constants
     {
-        public const String UPDATE_SITE_PREFIX = "https://updates.example/updatedata/v2/";
+        public static readonly String UPDATE_SITE_PREFIX = Environment.GetEnvironmentVariable("UPDATE_SITE_PREFIX") ?? "https://updates.example/updatedata/v2/";
         public const String UPDATE_SITE_SUFFIX = "/UpdateInfo.xml";
         public const String UPDATE_SITE_SUFFIX_ENCRYPTED = "/UpdateInfo.xml.enc";
         public const String UPDATE_INFO_FILE_NAME = "UpdateInfo.xml";
