@@ -363,9 +363,7 @@ namespace VelroRix
 
             foreach (WebAddress wa in list)
             {
-                // The culture here is always taken from the current language, while the subculture
-                // comes from the passed selection.
-                if (curLang.Culture.Equals(wa.Language.Culture) &&
+                if (ls.Culture.Equals(wa.Language.Culture) &&
                     ls.Subculture != null && ls.Subculture.Equals(wa.Language.Subculture))
                 {
                     filtered.Add(wa);

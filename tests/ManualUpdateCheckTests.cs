@@ -110,5 +110,11 @@ namespace VelroRix.Tests
             Assert.Equal("none/de-DE", url("fr", "FR", LicenseTypeEnum.full));
             Assert.Null(Downloaded("EmptyApp", new SettingsKeeper()).PerformMajorUpdate());
         }
+
+        [Fact]
+        public void MajorUpdateFallsBackToEnUsBeforeOtherEnglish()
+        {
+            Assert.EndsWith("none/en-US", Downloaded("DemoApp", new SettingsKeeper(), "fr", "FR").PerformMajorUpdate().Url);
+        }
     }
 }
