@@ -23,13 +23,11 @@ namespace CalviRa
         public String LanguageCultureName
         {
             get { return languageCultureName; }
-            set { languageCultureName = value; }
         }
 
         public String LanguageSubcultureName
         {
             get { return languageSubcultureName; }
-            set { languageSubcultureName = value; }
         }
 
         /// <summary>

@@ -24,13 +24,11 @@ namespace ZenviRio
         public String Key
         {
             get { return key; }
-            set { key = value; }
         }
 
         public String Category
         {
             get { return category; }
-            set { category = value; }
         }
 
         public String Value
