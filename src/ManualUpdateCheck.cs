@@ -144,9 +144,9 @@ namespace VelroRix
 
             try
             {
-                WebClient client = new WebClient();
+                using WebClient client = new WebClient();
 
-                Stream st = client.OpenRead(url);
+                using Stream st = client.OpenRead(url);
 
                 // The whole response is copied into memory first so the deserializer reads from a
                 // complete, seekable stream.
@@ -301,6 +301,7 @@ namespace VelroRix
             // Storing the new version last means a failure part-way leaves the old version, so the
             // same changes apply again on the next check.
             sk.SetEntry(Consts.Constants.SETTINGS_VERSION_NUMBER_KEY, Consts.Constants.SETTINGS_VERSION_CATEGORY, (double)ui.LatestSettingsVersion);
+            currentSettingsVersion = ui.LatestSettingsVersion;
 
             return ui.LatestSettingsVersion;
         }

@@ -85,7 +85,9 @@ namespace VelroRix.Tests
             sk.SetEntry("stale", "display", "x");
             sk.SetEntry("proxy", "network", "none");
 
-            Assert.Equal(1.5f, Downloaded("DemoApp", sk).PerformSettingsUpdate());
+            ManualUpdateCheck check = Downloaded("DemoApp", sk);
+            Assert.Equal(1.5f, check.PerformSettingsUpdate());
+            Assert.False(check.HasSettingsUpdate());
 
             Assert.Null(sk.GetEntry("stale", "display"));
             Assert.Equal("dark", sk.GetEntry("theme", "display").Value);
