@@ -269,9 +269,7 @@ namespace VelroRix
         /// </summary>
         public float PerformSettingsUpdate()
         {
-            List<SettingChanges> changes = ui.SettingChanges; 
-
-            foreach (SettingChanges sc in changes)
+            foreach (SettingChanges sc in ui.SettingChanges)
             {
                 if (sc.RemoveAllEntriesOfThisCategoryFirst)
                 {
@@ -283,9 +281,7 @@ namespace VelroRix
                 }
 
                 // An empty category writes the entries through the overload without a category.
-                List<NameValuePair> entries = sc.Entries; 
-
-                foreach (NameValuePair nvp in entries)
+                foreach (NameValuePair nvp in sc.Entries)
                 {
                     if (sc.Category != null && sc.Category.Length > 0)
                     {
