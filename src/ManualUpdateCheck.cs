@@ -140,7 +140,7 @@ namespace VelroRix
         /// </summary>
         private UpdateInfo DeserializeUpdateStream(String url)
         {
-            UpdateInfo uii = null;
+            UpdateInfo updateInfo = null;
 
             try
             {
@@ -165,7 +165,7 @@ namespace VelroRix
 
                 try
                 {
-                    uii = (UpdateInfo)StreamBasedSerializationHelper.Deserialize(typeof(UpdateInfo), ms);
+                    updateInfo = (UpdateInfo)StreamBasedSerializationHelper.Deserialize(typeof(UpdateInfo), ms);
                 }
                 finally
                 {
@@ -175,7 +175,7 @@ namespace VelroRix
             catch
             {
             }
-            return uii;
+            return updateInfo;
         }
 
         /// <summary>
@@ -310,36 +310,36 @@ namespace VelroRix
         public WebAddress PerformMajorUpdate()
         {
             List<WebAddress> list = ui.WebAddresses;
-            List<WebAddress> filterByLicence = new List<WebAddress>();
+            List<WebAddress> filteredByLicence = new List<WebAddress>();
 
             foreach (WebAddress wa in list)
             {
                 if (wa.IgnoreType)
                 {
-                    filterByLicence.Add(wa);
+                    filteredByLicence.Add(wa);
                     continue;
                 }
 
                 if (wa.Type == licenseType)
                 {
-                    filterByLicence.Add(wa);
+                    filteredByLicence.Add(wa);
                 }
             }
 
             /* find the webaddress basing on the language */
-            List<WebAddress> filteredByCultureAndSubculture = filterByLanguage(filterByLicence, this.curLang);
+            List<WebAddress> filteredByLanguage = filterByLanguage(filteredByLicence, this.curLang);
 
             LanguageSelection ls = new LanguageSelection();
             ls.Culture = "en"; ls.Subculture = "US"; ls.Language = "English";
 
-            if (filteredByCultureAndSubculture.Count < 1)
+            if (filteredByLanguage.Count < 1)
             {
-                filteredByCultureAndSubculture = filterByLanguage(filterByLicence, ls);
+                filteredByLanguage = filterByLanguage(filteredByLicence, ls);
             }
 
-            if (filteredByCultureAndSubculture.Count > 0)
+            if (filteredByLanguage.Count > 0)
             {
-                return filteredByCultureAndSubculture[0];
+                return filteredByLanguage[0];
             }
 
             if (list.Count > 0)
